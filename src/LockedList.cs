@@ -56,8 +56,7 @@ namespace Ext
             {
                 // Returns a new list, but its items are the same instances as in the shared list;
                 // use Clone for independent copies.
-                var result = List.FindAll(match);
-                return result;
+                return List.FindAll(match);
             }
         }
 
@@ -66,11 +65,7 @@ namespace Ext
         /// </summary>
         public T Find(Predicate<T> match)
         {
-            lock (Lock)
-            {
-                var t = List.Find(match);
-                return t;
-            }
+            lock (Lock) return List.Find(match);
         }
 
         /// <summary>
