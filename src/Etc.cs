@@ -8,7 +8,7 @@ namespace Ext
         {
             // Only UiException text reaches the user; every other exception becomes the generic
             // message, hiding internal details.
-            return exception is UiException ? (exception as UiException).UiMessage : "Неизвестная ошибка";
+            return exception is UiException uiException ? uiException.UiMessage : "Неизвестная ошибка";
         }
         public static string ArrToString(this object[] arr)
         {
